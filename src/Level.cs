@@ -79,6 +79,12 @@ namespace _3D_Pong
                 ball.Spawn(Vector2.Zero, 1f);
                 ball.forward = false;
                 ball.active = false;
+
+                // The waiting ball and its border stand at the centre at full size.
+                ball.Update(gameTime, Vector2.Zero, Vector2.Zero);
+                ball.Border.Position = Vector2.Zero;
+                ball.Border.ScaleX = 1f;
+                ball.Border.ScaleY = 1f;
             }
 
             ball.Update(gameTime, Game.Content, tc);

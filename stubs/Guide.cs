@@ -21,6 +21,11 @@ namespace Microsoft.Xna.Framework.GamerServices
         public static bool IsTrialMode { get; internal set; } = true;
 
         /// <summary>
+        /// True while a message box is shown: the touch screen does not reach the game under it.
+        /// </summary>
+        public static bool IsVisible { get; private set; } = false;
+
+        /// <summary>
         /// Shows the box while the game goes on, and calls the callback with the result once a button
         /// is pressed or the box is closed.
         /// </summary>
@@ -28,7 +33,9 @@ namespace Microsoft.Xna.Framework.GamerServices
             int focusButton, MessageBoxIcon icon, AsyncCallback callback, object state)
         {
             string[] names = buttons.ToArray();
+            IsVisible = true;
             var task = new Task<int?>(s => Show(title, text, names, focusButton), state, TaskCreationOptions.LongRunning);
+            task.ContinueWith(t => IsVisible = false, TaskContinuationOptions.ExecuteSynchronously);
             if (callback != null)
                 task.ContinueWith(t => callback(t));
             task.Start();

@@ -9,6 +9,7 @@ namespace Microsoft.Xna.Framework.Input.Touch
     internal static class TouchPanel
     {
         static bool escapeWasDown = false;
+        static bool pressOnBox = false;
 
         /// <summary>
         /// The touches of this frame; also takes this frame's Back press from the keyboard.
@@ -20,7 +21,9 @@ namespace Microsoft.Xna.Framework.Input.Touch
             escapeWasDown = escapeDown;
 
             MouseState mouse = Mouse.GetState();
-            if (mouse.LeftButton == ButtonState.Released)
+            // A press that began on a message box does not reach the game, even once the box is closed.
+            pressOnBox = mouse.LeftButton == ButtonState.Pressed && (pressOnBox || GamerServices.Guide.IsVisible);
+            if (mouse.LeftButton == ButtonState.Released || pressOnBox)
                 return new TouchCollection(new TouchLocation[0]);
             return new TouchCollection(new[] { new TouchLocation(0, TouchLocationState.Pressed, new Vector2(mouse.X, mouse.Y)) });
         }
