@@ -50,14 +50,22 @@ namespace Pong3D.Tests
         }
 
         /// <summary>
+        /// Leaves any game for the menu in this state.
+        /// </summary>
+        public static void ShowMenu(Menu.state state)
+        {
+            Game1.level.Enabled = false;
+            Game1.menu.Enabled = true;
+            Game1.menu.currentState = state;
+        }
+
+        /// <summary>
         /// From the main menu, a new game: solo (upper half) or against the computer (lower half), with
         /// the ball spawned and waiting.
         /// </summary>
         public void StartGame(bool vs)
         {
-            Game1.level.Enabled = false;
-            Game1.menu.Enabled = true;
-            Game1.menu.currentState = Menu.state.Main;
+            ShowMenu(Menu.state.Main);
             Tap(400, vs ? 400 : 100);
             Frame();
         }

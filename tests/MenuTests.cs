@@ -41,7 +41,7 @@ namespace Pong3D.Tests
             Console.SetOut(output);
             try
             {
-                Game1.menu.currentState = Menu.state.Start;
+                GameFixture.ShowMenu(Menu.state.Start);
                 pong.Tap(400, 20);
                 PressBoxButton(0);
                 Assert.Equal(Menu.state.Start, Game1.menu.currentState);
@@ -64,7 +64,7 @@ namespace Pong3D.Tests
         [Fact]
         public void BackLeadsFromTheMainMenuToTheStartScreenAndThenCloses()
         {
-            Game1.menu.currentState = Menu.state.Start;
+            GameFixture.ShowMenu(Menu.state.Start);
             pong.Tap(400, 300);
             Assert.Equal(Menu.state.Main, Game1.menu.currentState);
 
