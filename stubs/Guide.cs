@@ -23,7 +23,7 @@ namespace Microsoft.Xna.Framework.GamerServices
         /// <summary>
         /// True while a message box is shown: the touch screen does not reach the game under it.
         /// </summary>
-        public static bool IsVisible { get; private set; } = false;
+        internal static bool IsVisible { get; private set; } = false;
 
         /// <summary>
         /// Shows the box while the game goes on, and calls the callback with the result once a button
@@ -35,9 +35,11 @@ namespace Microsoft.Xna.Framework.GamerServices
             string[] names = buttons.ToArray();
             IsVisible = true;
             var task = new Task<int?>(s => Show(title, text, names, focusButton), state, TaskCreationOptions.LongRunning);
-            task.ContinueWith(t => IsVisible = false, TaskContinuationOptions.ExecuteSynchronously);
-            if (callback != null)
-                task.ContinueWith(t => callback(t));
+            task.ContinueWith(t =>
+            {
+                IsVisible = false;
+                callback(t);
+            });
             task.Start();
             return task;
         }
