@@ -55,8 +55,8 @@ namespace _3D_Pong
                 UpdateMovement( content, GT);
                 // Both origin components use the texture width, which gives the correct centre for
                 // a square ball texture only.
-                origen.X = (int)(mSpriteTexture.Width) / 2 * ScaleX;
-                origen.Y = (int)(mSpriteTexture.Width) / 2 * ScaleY;
+                origin.X = (int)(mSpriteTexture.Width) / 2 * ScaleX;
+                origin.Y = (int)(mSpriteTexture.Width) / 2 * ScaleY;
                 /// Update the Sprite.
                 base.Update(GT, new Vector2(((50 * Score.Multiplier) + 100), ((50 * Score.Multiplier) + 100)), mDirection);
                 /// Set the border so that it has the same scale as the ball

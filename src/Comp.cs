@@ -86,8 +86,8 @@ namespace _3D_Pong
         {
             // Origin is the texture centre in unscaled pixels; UpdateMovement scales it by 0.33
             // along with dfc.
-            this.origen.X = (int)(mSpriteTexture.Width) / 2;
-            this.origen.Y = (int)(mSpriteTexture.Height) / 2;
+            this.origin.X = (int)(mSpriteTexture.Width) / 2;
+            this.origin.Y = (int)(mSpriteTexture.Height) / 2;
 
             this.UpdateMovement(tc);
             this.CheckCollision(ball, CM);
@@ -112,7 +112,7 @@ namespace _3D_Pong
 
             // Maps the tracked offset onto the far plane by the same 0.33 scale the ball has when
             // it reaches this depth.
-            this.Position = center + (dfc - origen) * 0.33f;
+            this.Position = center + (dfc - origin) * 0.33f;
 
             /// Clamp the Sprite within the viewable window.
             if (Position.X > 532 - Size.Width)

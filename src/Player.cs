@@ -78,8 +78,8 @@ namespace _3D_Pong
         /// <param name="playerIndex"> A reference to the player index </param>
         public void Update(GameTime GT, ContentManager CM, Ball ball, PlayerIndex playerIndex, TouchCollection tc)
         {
-                this.origen.X = (int)(mSpriteTexture.Width) / 2;
-                this.origen.Y = (int)(mSpriteTexture.Height) / 2;
+                this.origin.X = (int)(mSpriteTexture.Width) / 2;
+                this.origin.Y = (int)(mSpriteTexture.Height) / 2;
 
                 this.UpdateMovement(tc);
                 this.CheckCollision(ball, CM);
@@ -97,10 +97,10 @@ namespace _3D_Pong
             
             // The paddle moves only while the first touch is within 40 pixels of its centre, so
             // the finger must start on the paddle to drag it.
-            if(!(GS.Count <= 0 || Math.Abs(Vector2.Distance(Position + origen, GS[0].Position)) > 40))
+            if(!(GS.Count <= 0 || Math.Abs(Vector2.Distance(Position + origin, GS[0].Position)) > 40))
             {
-                float distanceX = Position.X + origen.X - GS[0].Position.X;
-                float distanceY = Position.Y + origen.Y - GS[0].Position.Y;
+                float distanceX = Position.X + origin.X - GS[0].Position.X;
+                float distanceY = Position.Y + origin.Y - GS[0].Position.Y;
                 // Angle from the touch to the paddle centre; with the negative speed below, the
                 // paddle moves toward the finger at 700 pixels per second.
                 float angle = (float)Math.Atan2(
@@ -147,7 +147,7 @@ namespace _3D_Pong
                     // The return angle is the distance between paddle corner and ball centre as a
                     // fraction of paddle height, times 180 degrees; e.g. a distance of half the
                     // height gives 90 degrees, sending the ball straight up.
-                    float rotate = MathHelper.ToRadians(Vector2.Distance(Position,ball.Position + ball.origen)/Size.Height* 180);
+                    float rotate = MathHelper.ToRadians(Vector2.Distance(Position,ball.Position + ball.origin)/Size.Height* 180);
                     ball.mDirection.X = (float)(Math.Cos(rotate));
                     ball.mDirection.Y = (float)(Math.Sin(rotate) * -1);
 

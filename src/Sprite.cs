@@ -77,7 +77,7 @@ namespace _3D_Pong
             }
         }
         public float mRotation = 0.0f;
-        public Vector2 origen = Vector2.Zero;
+        public Vector2 origin = Vector2.Zero;
         public bool Visible = true;
         public int alpha = 255;
         public Color color = Color.White;
@@ -106,9 +106,9 @@ namespace _3D_Pong
         {
             // The origin is added to the position because Draw rotates and places around the
             // origin; adding it back keeps Position as the top-left corner of the sprite.
-            theSpriteBatch.Draw(this.mSpriteTexture, new Vector2(Position.X, Position.Y) + origen, this.Source,
+            theSpriteBatch.Draw(this.mSpriteTexture, new Vector2(Position.X, Position.Y) + origin, this.Source,
                     new Color((int)color.R, (int)color.G, (int)color.B, alpha),
-                    mRotation, origen, new Vector2(ScaleX, ScaleY), SpriteEffects.None, 0f);
+                    mRotation, origin, new Vector2(ScaleX, ScaleY), SpriteEffects.None, 0f);
            
         }
         /// <summary>

@@ -69,7 +69,7 @@ namespace Pong3D.Tests
             for (int i = 0; i < 30 && Level.ball.forward; i++)
             {
                 // The finger stays on the paddle and pulls it toward the ball.
-                Vector2 paddle = Level.bat1.Position + Level.bat1.origen;
+                Vector2 paddle = Level.bat1.Position + Level.bat1.origin;
                 Vector2 ball = Level.ball.Position + new Vector2(30, 30) * Level.ball.ScaleX;
                 Vector2 pull = ball - paddle;
                 Vector2 finger = pull.Length() < 30 ? ball : paddle + Vector2.Normalize(pull) * 30;
