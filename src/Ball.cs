@@ -21,7 +21,7 @@ namespace _3D_Pong
 
         private Vector2 center = new Vector2(400, 240);
         #endregion
-        public Vector2 dfc = Vector2.Zero;
+        public Vector2 distanceFromCenter = Vector2.Zero;
 
         /// <summary>
         /// Sets the Sprite texture using the content manager.
@@ -157,9 +157,9 @@ namespace _3D_Pong
                     break;
 
             }
-            // dfc is the offset from the screen centre, so position is taken as an offset, not
-            // screen coordinates.
-            dfc = position;
+            // distanceFromCenter is the offset from the screen centre, so position is taken as an
+            // offset, not screen coordinates.
+            distanceFromCenter = position;
             this.Source = new Rectangle(0, 0, this.mSpriteTexture.Width, this.mSpriteTexture.Height);
 
             /// Make the Sprite visible.

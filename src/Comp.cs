@@ -42,7 +42,7 @@ namespace _3D_Pong
         Vector2 mSpeed = Vector2.Zero;
         private Vector2 mStartingPosition = Vector2.Zero;
         public float spawnTimer = 0f;
-        public Vector2 dfc = Vector2.Zero;
+        public Vector2 distanceFromCenter = Vector2.Zero;
 
         /// <summary>
         /// Sets the player's Sprite texture using the content manager.
@@ -85,7 +85,7 @@ namespace _3D_Pong
         public void Update(GameTime GT, ContentManager CM, Ball ball, PlayerIndex playerIndex, TouchCollection tc)
         {
             // Origin is the texture centre in unscaled pixels; UpdateMovement scales it by 0.33
-            // along with dfc.
+            // along with distanceFromCenter.
             this.origin.X = (int)(mSpriteTexture.Width) / 2;
             this.origin.Y = (int)(mSpriteTexture.Height) / 2;
 
@@ -107,12 +107,12 @@ namespace _3D_Pong
 
             // The paddle follows the ball's offset from the centre but moves at most 5 units per
             // frame on each axis, which is what lets the ball get past it.
-            dfc.X = MathHelper.Clamp(Level.ball.dfc.X, dfc.X - 5, dfc.X + 5);
-            dfc.Y = MathHelper.Clamp(Level.ball.dfc.Y, dfc.Y - 5, dfc.Y + 5);
+            distanceFromCenter.X = MathHelper.Clamp(Level.ball.distanceFromCenter.X, distanceFromCenter.X - 5, distanceFromCenter.X + 5);
+            distanceFromCenter.Y = MathHelper.Clamp(Level.ball.distanceFromCenter.Y, distanceFromCenter.Y - 5, distanceFromCenter.Y + 5);
 
             // Maps the tracked offset onto the far plane by the same 0.33 scale the ball has when
             // it reaches this depth.
-            this.Position = center + (dfc - origin) * 0.33f;
+            this.Position = center + (distanceFromCenter - origin) * 0.33f;
 
             /// Clamp the Sprite within the viewable window.
             if (Position.X > 532 - Size.Width)

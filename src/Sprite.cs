@@ -119,22 +119,22 @@ namespace _3D_Pong
         /// <param name="theDirection"> The direction to move the sprite. </param>
         public void Update(GameTime theGameTime, Vector2 theSpeed, Vector2 theDirection)
         {
-            // The ball's position comes from its distance from the centre (dfc) multiplied by its
+            // The ball's position comes from its distanceFromCenter multiplied by its
             // scale, so as the scale shrinks the ball moves toward the centre at (400, 240) and
             // looks further away.
             if (AssetName == "Ball")
             {
                      // Movement is scaled by the elapsed seconds, so speed is in pixels per second
                      // whatever the frame rate.
-                     Level.ball.dfc += theDirection * theSpeed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
-                    Position.X = 400 + Level.ball.dfc.X * ScaleX;
-                    Position.Y =  240 + Level.ball.dfc.Y * ScaleY;
+                     Level.ball.distanceFromCenter += theDirection * theSpeed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
+                    Position.X = 400 + Level.ball.distanceFromCenter.X * ScaleX;
+                    Position.Y =  240 + Level.ball.distanceFromCenter.Y * ScaleY;
                 }
             else
                 this.Position += theDirection * theSpeed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
 
             // Location accumulates the same movement for every sprite, including the ball, whose
-            // Position is instead derived from dfc.
+            // Position is instead derived from distanceFromCenter.
             this.Location += theDirection * theSpeed* (float)theGameTime.ElapsedGameTime.TotalSeconds;
 
             // Only the box position is refreshed; its size keeps whatever the last Source or scale

@@ -73,11 +73,11 @@ namespace Pong3D.Tests
         /// <summary>
         /// Puts the ball in flight at an offset from the centre and a depth, as its last update left it.
         /// </summary>
-        public static void PlaceBall(Vector2 dfc, float scale, bool forward, Vector2 direction)
+        public static void PlaceBall(Vector2 distanceFromCenter, float scale, bool forward, Vector2 direction)
         {
             Ball ball = Level.ball;
-            ball.dfc = dfc;
-            ball.Position = new Vector2(400, 240) + dfc * scale;
+            ball.distanceFromCenter = distanceFromCenter;
+            ball.Position = new Vector2(400, 240) + distanceFromCenter * scale;
             ball.ScaleX = scale;
             ball.ScaleY = scale;
             ball.forward = forward;

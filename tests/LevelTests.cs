@@ -88,19 +88,19 @@ namespace Pong3D.Tests
             Assert.True(Level.vs);
             pong.Touch(700, 400);
 
-            Level.bat2.dfc = Vector2.Zero;
+            Level.bat2.distanceFromCenter = Vector2.Zero;
             GameFixture.PlaceBall(new Vector2(100, 0), 0.8f, false, Vector2.Zero);
             pong.Frame();
-            Assert.Equal(new Vector2(5, 0), Level.bat2.dfc);
+            Assert.Equal(new Vector2(5, 0), Level.bat2.distanceFromCenter);
 
-            Level.bat2.dfc = Vector2.Zero;
+            Level.bat2.distanceFromCenter = Vector2.Zero;
             GameFixture.PlaceBall(Vector2.Zero, 0.36f, false, Vector2.Zero);
             for (int i = 0; i < 10 && !Level.ball.forward; i++)
                 pong.Frame();
             Assert.True(Level.ball.forward);
             Assert.True(Level.ball.Visible);
 
-            Level.bat2.dfc = new Vector2(-300, -300);
+            Level.bat2.distanceFromCenter = new Vector2(-300, -300);
             GameFixture.PlaceBall(Vector2.Zero, 0.36f, false, Vector2.Zero);
             for (int i = 0; i < 10 && Level.ball.Visible; i++)
                 pong.Frame();
@@ -140,7 +140,7 @@ namespace Pong3D.Tests
             pong.StartGame(false);
             pong.Touch(700, 400);
             pong.Frame();
-            Vector2 at = Level.ball.dfc;
+            Vector2 at = Level.ball.distanceFromCenter;
             float depth = Level.ball.ScaleX;
 
             pong.Back();
@@ -149,7 +149,7 @@ namespace Pong3D.Tests
             Assert.Equal(Menu.state.Pause, Game1.menu.currentState);
             Assert.True(Game1.adManager.Visible);
             pong.Frame();
-            Assert.Equal(at, Level.ball.dfc);
+            Assert.Equal(at, Level.ball.distanceFromCenter);
 
             pong.Back();
             Assert.True(Game1.level.Enabled);

@@ -27,7 +27,7 @@ namespace Pong3D.Tests
             pong.Touch(700, 400);
             GameFixture.PlaceBall(Vector2.Zero, 0.8f, false, new Vector2(1, 0));
             pong.Frame();
-            float depthStep = 0.8f - Level.ball.ScaleX, sideStep = Level.ball.dfc.X;
+            float depthStep = 0.8f - Level.ball.ScaleX, sideStep = Level.ball.distanceFromCenter.X;
 
             Score.Hit(false);
             Assert.Equal(0, Score.PlayerScore);
@@ -44,7 +44,7 @@ namespace Pong3D.Tests
             GameFixture.PlaceBall(Vector2.Zero, 0.8f, false, new Vector2(1, 0));
             pong.Frame();
             Assert.Equal(2 * depthStep, 0.8f - Level.ball.ScaleX, 4);
-            Assert.Equal(sideStep * 200 / 150, Level.ball.dfc.X, 3);
+            Assert.Equal(sideStep * 200 / 150, Level.ball.distanceFromCenter.X, 3);
             Assert.Equal(Level.colors[1], Level.ball.color);
         }
 
