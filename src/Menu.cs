@@ -17,7 +17,7 @@ namespace _3D_Pong
     /// </summary>
     public class Menu : Microsoft.Xna.Framework.GameComponent
     {
-        SpriteFont font, score;
+        SpriteFont font, scoreFont;
         Game1 game1;
         public enum state : int
         {
@@ -42,7 +42,7 @@ namespace _3D_Pong
         {
 
             font = Content.Load<SpriteFont>("menuFont");
-            score = Content.Load<SpriteFont>("ScoreFont");
+            scoreFont = Content.Load<SpriteFont>("ScoreFont");
             game1 = game;
             base.Initialize();
         }
@@ -216,8 +216,8 @@ namespace _3D_Pong
 
                 case state.Start:
                     spriteBatch.DrawString(font, "Pong 3D", new Vector2(290f, 200), Color.Black);
-                    spriteBatch.DrawString(score, "Touch to start", new Vector2(320f, 300), Color.Black);
-                    spriteBatch.DrawString(score, "CLICK FOR INFO", new Vector2(300f, 10f), Color.Black);
+                    spriteBatch.DrawString(scoreFont, "Touch to start", new Vector2(320f, 300), Color.Black);
+                    spriteBatch.DrawString(scoreFont, "CLICK FOR INFO", new Vector2(300f, 10f), Color.Black);
                     break;
                 case state.Main:
                     spriteBatch.DrawString(font, "High Score", new Vector2(200f, 125f), Color.Black);
@@ -228,24 +228,24 @@ namespace _3D_Pong
                     spriteBatch.DrawString(font, "Menu", new Vector2(330, 325), Color.Black);
                     break;
                 case state.HighScore:
-                    spriteBatch.DrawString(score, "Score: " + Score.PlayerScore, new Vector2(240f, 100f), Color.Black);
-                    spriteBatch.DrawString(score, "Highest Level Reached: " + Score.HighestLevel, new Vector2(240f, 130f), Color.Black);
-                    spriteBatch.DrawString(score, "Final Score: " + Score.FinalScore, new Vector2(240f, 160f), Color.Black);
-                    spriteBatch.DrawString(score, "High Scores:", new Vector2(240f, 190f), Color.Black);
+                    spriteBatch.DrawString(scoreFont, "Score: " + Score.PlayerScore, new Vector2(240f, 100f), Color.Black);
+                    spriteBatch.DrawString(scoreFont, "Highest Level Reached: " + Score.HighestLevel, new Vector2(240f, 130f), Color.Black);
+                    spriteBatch.DrawString(scoreFont, "Final Score: " + Score.FinalScore, new Vector2(240f, 160f), Color.Black);
+                    spriteBatch.DrawString(scoreFont, "High Scores:", new Vector2(240f, 190f), Color.Black);
                     // Each entry sits 20 pixels lower; with i starting at 0 the first row is at y
                     // = 240, leaving a gap below the "High Scores:" heading at 190.
                     for (int i = 0; i < Game1.HighScores.Count; i++)
                     {
-                        spriteBatch.DrawString(score, String.Format("{0, 2}", i + 1) 
+                        spriteBatch.DrawString(scoreFont, String.Format("{0, 2}", i + 1) 
                             + ": " + Game1.HighScores[i].ToString(), new Vector2(240f, 220 + ((i + 1) * 20)), Color.Black);
                     }
-                    spriteBatch.DrawString(score, "Press back to continue", new Vector2(240f, 450f), Color.Black);
+                    spriteBatch.DrawString(scoreFont, "Press back to continue", new Vector2(240f, 450f), Color.Black);
                     break;
                 case state.P1Winner:
                     spriteBatch.DrawString(font, "Winner:", new Vector2(300f, 100f), Color.Black);
                     spriteBatch.DrawString(font, "Player 1", new Vector2(270f, 200f), Color.Black);
                     spriteBatch.DrawString(font, Score.Player1Score + " - " + Score.Player2Score, new Vector2(320, 300), Color.Black);
-                    spriteBatch.DrawString(score, "Press back to continue", new Vector2(240f, 450f), Color.Black);
+                    spriteBatch.DrawString(scoreFont, "Press back to continue", new Vector2(240f, 450f), Color.Black);
                     break;
 
                 case state.P2Winner:
@@ -254,7 +254,7 @@ namespace _3D_Pong
                     // The winner's score is printed first, so Player2Score comes before
                     // Player1Score here.
                     spriteBatch.DrawString(font, Score.Player2Score + " - " + Score.Player1Score, new Vector2(320, 300), Color.Black);
-                    spriteBatch.DrawString(score, "Press back to continue", new Vector2(240f, 450f), Color.Black);
+                    spriteBatch.DrawString(scoreFont, "Press back to continue", new Vector2(240f, 450f), Color.Black);
                     break;
             }
         }
