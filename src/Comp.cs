@@ -100,7 +100,7 @@ namespace _3D_Pong
         /// <summary>
         /// Updates the movement.
         /// </summary>
-        private void UpdateMovement(TouchCollection GS)
+        private void UpdateMovement(TouchCollection tc)
         {
             mSpeed = Vector2.Zero;
             mDirection = Vector2.Zero;

@@ -90,17 +90,17 @@ namespace _3D_Pong
         /// <summary>
         /// Updates the movement.
         /// </summary>
-        private void UpdateMovement(TouchCollection GS)
+        private void UpdateMovement(TouchCollection tc)
         {
             mSpeed = Vector2.Zero;
             mDirection = Vector2.Zero;
             
             // The paddle moves only while the first touch is within 40 pixels of its centre, so
             // the finger must start on the paddle to drag it.
-            if(!(GS.Count <= 0 || Math.Abs(Vector2.Distance(Position + origin, GS[0].Position)) > 40))
+            if(!(tc.Count <= 0 || Math.Abs(Vector2.Distance(Position + origin, tc[0].Position)) > 40))
             {
-                float distanceX = Position.X + origin.X - GS[0].Position.X;
-                float distanceY = Position.Y + origin.Y - GS[0].Position.Y;
+                float distanceX = Position.X + origin.X - tc[0].Position.X;
+                float distanceY = Position.Y + origin.Y - tc[0].Position.Y;
                 // Angle from the touch to the paddle centre; with the negative speed below, the
                 // paddle moves toward the finger at 700 pixels per second.
                 float angle = (float)Math.Atan2(
