@@ -55,8 +55,8 @@ namespace _3D_Pong
                 UpdateMovement( content, GT);
                 // Both origin components use the texture width, which gives the correct centre for
                 // a square ball texture only.
-                origin.X = (int)(mSpriteTexture.Width) / 2 * ScaleX;
-                origin.Y = (int)(mSpriteTexture.Width) / 2 * ScaleY;
+                origin.X = mSpriteTexture.Width / 2 * ScaleX;
+                origin.Y = mSpriteTexture.Width / 2 * ScaleY;
                 /// Update the Sprite.
                 base.Update(GT, new Vector2(((50 * Score.Multiplier) + 100), ((50 * Score.Multiplier) + 100)), mDirection);
                 /// Set the border so that it has the same scale as the ball
@@ -89,8 +89,7 @@ namespace _3D_Pong
             {
                 mDirection.X *= -1;
 
-                SoundEffect ef = content.Load<SoundEffect>("UI_Misc12");
-                ef.Play();
+                content.Load<SoundEffect>("UI_Misc12").Play();
             }
 
             if ((BoundingBox.Bottom > Border.BoundingBox.Bottom && mDirection.Y > 0) ||
@@ -98,8 +97,7 @@ namespace _3D_Pong
             {
                 mDirection.Y *= -1;
 
-                SoundEffect ef = content.Load<SoundEffect>("UI_Misc12");
-                    ef.Play();
+                content.Load<SoundEffect>("UI_Misc12").Play();
             }
 
 
@@ -107,8 +105,7 @@ namespace _3D_Pong
             // depth.
             if (ScaleX <= 0.33f && (!Level.vs))
             {
-                SoundEffect ef = content.Load<SoundEffect>("UI_Misc12");
-                    ef.Play();
+                content.Load<SoundEffect>("UI_Misc12").Play();
                 forward = true;
             }
 
@@ -135,10 +132,9 @@ namespace _3D_Pong
         public void Spawn(Vector2 position, float scale)
         {
             Random random = new Random();
-            int randNumber = (int)random.Next();
             // Picks one of four diagonal directions; the x part is 0.5 to 1.5 in size before
             // normalising, and the result is scaled to a length of 2.
-            switch (randNumber % 4)
+            switch (random.Next() % 4)
             {
                 case 0:
                     mDirection = Vector2.Normalize(new Vector2(((float)random.NextDouble() + 0.5f), 1)) * new Vector2(2, 2);

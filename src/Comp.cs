@@ -86,8 +86,8 @@ namespace _3D_Pong
         {
             // Origin is the texture centre in unscaled pixels; UpdateMovement scales it by 0.33
             // along with distanceFromCenter.
-            this.origin.X = (int)(mSpriteTexture.Width) / 2;
-            this.origin.Y = (int)(mSpriteTexture.Height) / 2;
+            this.origin.X = mSpriteTexture.Width / 2;
+            this.origin.Y = mSpriteTexture.Height / 2;
 
             this.UpdateMovement(tc);
             this.CheckCollision(ball, CM);
@@ -163,8 +163,7 @@ namespace _3D_Pong
             /// Check for any collision between Sprites.
             if (this.BoundingBox.Intersects(ball.BoundingBox) && ball.ScaleX <= 0.33f)
                 {
-                    SoundEffect ef = content.Load<SoundEffect>("UI_Misc12");
-                    ef.Play();
+                    content.Load<SoundEffect>("UI_Misc12").Play();
                     Level.currentBatColor++;
 
                     // Wraps the colour index so it stays a valid index into Level.colors.

@@ -194,8 +194,7 @@ namespace _3D_Pong
             {
                 // Returns the index of the pressed button (0 "OK", 1 "Email"), or null if the box
                 // was dismissed.
-                int? retVal = Guide.EndShowMessageBox(result);
-                if (retVal == 1)
+                if (Guide.EndShowMessageBox(result) == 1)
                 {
                     EmailComposeTask email = new EmailComposeTask();
                     email.To = "support@mail.example";

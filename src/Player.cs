@@ -78,8 +78,8 @@ namespace _3D_Pong
         /// <param name="playerIndex"> A reference to the player index </param>
         public void Update(GameTime GT, ContentManager CM, Ball ball, PlayerIndex playerIndex, TouchCollection tc)
         {
-                this.origin.X = (int)(mSpriteTexture.Width) / 2;
-                this.origin.Y = (int)(mSpriteTexture.Height) / 2;
+                this.origin.X = mSpriteTexture.Width / 2;
+                this.origin.Y = mSpriteTexture.Height / 2;
 
                 this.UpdateMovement(tc);
                 this.CheckCollision(ball, CM);
@@ -151,8 +151,7 @@ namespace _3D_Pong
                     ball.mDirection.X = (float)(Math.Cos(rotate));
                     ball.mDirection.Y = (float)(Math.Sin(rotate) * -1);
 
-                    SoundEffect ef = content.Load<SoundEffect>("UI_Misc12");
-                    ef.Play();
+                    content.Load<SoundEffect>("UI_Misc12").Play();
                     Level.currentBatColor++;
                     // Score.Hit is only called for the player's hit, not for the computer's.
                     Score.Hit(true);

@@ -106,8 +106,8 @@ namespace _3D_Pong
         {
             // The origin is added to the position because Draw rotates and places around the
             // origin; adding it back keeps Position as the top-left corner of the sprite.
-            theSpriteBatch.Draw(this.mSpriteTexture, new Vector2(Position.X, Position.Y) + origin, this.Source,
-                    new Color((int)color.R, (int)color.G, (int)color.B, alpha),
+            theSpriteBatch.Draw(this.mSpriteTexture, Position + origin, this.Source,
+                    new Color(color.R, color.G, color.B, alpha),
                     mRotation, origin, new Vector2(ScaleX, ScaleY), SpriteEffects.None, 0f);
            
         }
