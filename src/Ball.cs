@@ -60,7 +60,7 @@ namespace _3D_Pong
                 /// Update the Sprite.
                 base.Update(GT, new Vector2(((50 * Score.Multiplier) + 100), ((50 * Score.Multiplier) + 100)), mDirection);
                 /// Set the border so that it has the same scale as the ball
-                Border.Position = new Vector2(400 - (400 * ScaleX), 240 - (240 * ScaleY));
+                Border.Position = new Vector2(center.X - (center.X * ScaleX), center.Y - (center.Y * ScaleY));
                 Border.ScaleX = ScaleX;
                 Border.ScaleY = ScaleY;
                 Border.color = Color.Red;

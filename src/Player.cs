@@ -110,8 +110,8 @@ namespace _3D_Pong
                 mDirection.X = (float)Math.Cos(angle);
                 mDirection.Y = (float)Math.Sin(angle);
                   
-                mSpeed.Y = -700;
-                mSpeed.X = -700;
+                mSpeed.Y = PLAYER_SPEED;
+                mSpeed.X = PLAYER_SPEED;
             }
         }
         private Vector2 Rand()
